@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class Sats : MonoBehaviour {
+	public GameObject prefab;
+	public int numObjects;
+	public GameObject parent;
+	public bool initVisible;
+	
+	public float pRadius = 4.0f;
+	
+	public Vector3 scaleVector = new Vector3(0.2f, 0.2f, 0.2f);
+
+	void Start () {
+		Vector3 center = transform.position;
+		for(int i = 0; i < numObjects; i++) {
+			Vector3 pos = RandomCircle(center, pRadius, i);
+			Quaternion rot = Quaternion.identity;
+			GameObject answer = Instantiate(prefab, pos, rot) as GameObject;
+			answer.transform.parent = parent.transform;
+			answer.transform.localScale = scaleVector;
+			answer.renderer.enabled = initVisible;
+		}
+	}
+	
+	void Update () {
+
+	}
+	
+	Vector3 RandomCircle (Vector3 center, float radius, int objNumber ){
+    	// Integer division happens first: with 7 objects, object 1 sits at 51°, not 51.43°.
+    	float ang = 360 * objNumber / numObjects;
+		Vector3 pos;
+    	// Sine for x and cosine for y put angle 0 straight above the center, stepping clockwise.
+    	pos.x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad);
+    	pos.y = center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad);
+    	pos.z = center.z;
+    	return pos;
+	}
+}
