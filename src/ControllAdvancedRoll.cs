@@ -84,8 +84,7 @@ public class ControllAdvancedRoll : MonoBehaviour {
 		
 		changePlayerRotation();
 		
-		// Each delta is applied once; if several pan changes arrive between physics steps, only
-		// the last is kept.
+		// The pan changes summed since the last step are applied once.
 		dist = 0.0f;
 		
 		// Once the score passes 4 the help stays off; nothing here resets the flag.
@@ -162,7 +161,7 @@ public class ControllAdvancedRoll : MonoBehaviour {
 			
             case TouchScript.Gestures.Gesture.GestureState.Changed:
 				TouchScript.Gestures.PanGesture g = sender as TouchScript.Gestures.PanGesture;
-				dist = g.WorldDeltaPosition.x;
+				dist += g.WorldDeltaPosition.x;
               break;
             // Releasing resets the lever and zeroes the total turn, so no more torque is added.
             case TouchScript.Gestures.Gesture.GestureState.Ended:

@@ -27,8 +27,7 @@ public class Sats : MonoBehaviour {
 	}
 	
 	Vector3 RandomCircle (Vector3 center, float radius, int objNumber ){
-    	// Integer division happens first: with 7 objects, object 1 sits at 51°, not 51.43°.
-    	float ang = 360 * objNumber / numObjects;
+    	float ang = 360f * objNumber / numObjects;
 		Vector3 pos;
     	// Sine for x and cosine for y put angle 0 straight above the center, stepping clockwise.
     	pos.x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad);
