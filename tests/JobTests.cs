@@ -24,13 +24,15 @@ public class JobTests {
 		NGJump jump = Game.Get<NGJump>("jumpControl");
 		TouchManager.Press(1, 320, 360);
 		Assert.True(jump.fieldTouched);
-		TouchManager.Release(1);
-		Assert.False(jump.fieldTouched);
 		TouchManager.Press(2, 960, 360);
 		TouchManager.Move(2, 1060, 360);
 		Engine.Frames(1);
-		Assert.False(jump.fieldTouched);
 		Assert.Equal(-10 * Game.World(100), Game.LeverAngle(), 3);
+		TouchManager.Release(1);
+		Assert.False(jump.fieldTouched);
+		TouchManager.Release(2);
+		TouchManager.Press(2, 960, 360);
+		Assert.False(jump.fieldTouched);
 		TouchManager.Release(2);
 
 		Game.Get<masterControll>("Main Camera").orientationChanged(0);

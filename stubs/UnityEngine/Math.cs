@@ -139,35 +139,23 @@ namespace UnityEngine {
 		public float r;
 		public float g;
 		public float b;
-		public float a;
 
 		public Color(float r, float g, float b) {
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			a = 1;
 		}
 
 		// t is clamped to 0..1.
 		public static Color Lerp(Color from, Color to, float t) {
 			t = System.Math.Clamp(t, 0, 1);
-			Color c = new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t);
-			c.a = from.a + (to.a - from.a) * t;
-			return c;
+			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t);
 		}
 	}
 
+	// Layout does nothing here, so a Rect holds nothing.
 	public struct Rect {
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
 		public Rect(float x, float y, float width, float height) {
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 

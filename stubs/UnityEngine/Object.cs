@@ -43,9 +43,9 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		// Takes effect at the end of the frame.
+		// Takes effect at the end of the frame, with the object's components and children.
 		public static void Destroy(Object obj) {
-			Engine.doomed.Add(obj);
+			Engine.doomed.Add((GameObject) obj);
 		}
 
 		public static Object[] FindObjectsOfType(System.Type type) {
