@@ -32,7 +32,6 @@ public static class Scenes {
 		cam.gameObject.AddComponent<initSplashTouch>().mainCam = cam;
 
 		GameObject satellite = new GameObject("Satellite");
-		satellite.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
 		satellite.AddComponent<SpriteRenderer>().enabled = false;
 
 		GameObject logo = new GameObject("Logo");
