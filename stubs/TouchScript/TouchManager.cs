@@ -12,6 +12,7 @@ namespace TouchScript {
 	public static class TouchManager {
 		private class Finger {
 			public GameObject target;
+			public Camera cam;
 			public Vector3 screen;
 		}
 
@@ -21,7 +22,10 @@ namespace TouchScript {
 			Finger finger = new Finger();
 			finger.screen = new Vector3(x, y, 0);
 			foreach (CameraLayer layer in Object.FindObjectsOfType(typeof(CameraLayer))) {
-				finger.target = finger.target ?? layer.Hit(finger.screen);
+				if (finger.target == null) {
+					finger.target = layer.Hit(finger.screen);
+					finger.cam = layer.camera;
+				}
 			}
 			fingers[id] = finger;
 			Send<PressGesture>(finger, Gesture.GestureState.Ended);
@@ -34,9 +38,9 @@ namespace TouchScript {
 				return;
 			}
 			Vector3 screen = new Vector3(x, y, 0);
-			if (finger.target != null && finger.target.GetComponent<PanGesture>() != null) {
-				Camera cam = Camera();
-				finger.target.GetComponent<PanGesture>().WorldDeltaPosition = cam.ScreenToWorldPoint(screen) - cam.ScreenToWorldPoint(finger.screen);
+			PanGesture pan = finger.target == null ? null : finger.target.GetComponent<PanGesture>();
+			if (pan != null) {
+				pan.WorldDeltaPosition = finger.cam.ScreenToWorldPoint(screen) - finger.cam.ScreenToWorldPoint(finger.screen);
 			}
 			finger.screen = screen;
 			Send<PanGesture>(finger, Gesture.GestureState.Changed);
@@ -52,13 +56,10 @@ namespace TouchScript {
 			Send<PanGesture>(finger, Gesture.GestureState.Ended);
 		}
 
-		private static Camera Camera() {
-			return ((CameraLayer) Object.FindObjectsOfType(typeof(CameraLayer))[0]).camera;
-		}
-
 		private static void Send<T>(Finger finger, Gesture.GestureState state) where T : Gesture {
-			if (finger.target != null && finger.target.GetComponent<T>() != null) {
-				finger.target.GetComponent<T>().SetState(state);
+			T gesture = finger.target == null ? null : finger.target.GetComponent<T>();
+			if (gesture != null) {
+				gesture.SetState(state);
 			}
 		}
 	}

@@ -32,7 +32,8 @@ namespace UnityEngine {
 		// comes down onto the top of a box rests there and rolls.
 		internal static void Step(float dt) {
 			Dictionary<GameObject, Vector3> before = new Dictionary<GameObject, Vector3>();
-			foreach (Rigidbody2D body in Object.FindObjectsOfType(typeof(Rigidbody2D))) {
+			Object[] bodies = Object.FindObjectsOfType(typeof(Rigidbody2D));
+			foreach (Rigidbody2D body in bodies) {
 				Transform t = body.transform;
 				float r = body.Radius();
 				before[body.gameObject] = t.position;
@@ -43,7 +44,7 @@ namespace UnityEngine {
 				body.force = new Vector2(0, 0);
 				body.torque = 0;
 			}
-			foreach (Rigidbody2D body in Object.FindObjectsOfType(typeof(Rigidbody2D))) {
+			foreach (Rigidbody2D body in bodies) {
 				CircleCollider2D circle = body.GetComponent<CircleCollider2D>();
 				if (circle != null && circle.enabled) {
 					body.Land(circle.radius, before);
