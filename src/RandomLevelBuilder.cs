@@ -111,6 +111,7 @@ public class RandomLevelBuilder : MonoBehaviour {
 				removeLastElement();
 			}else{
 				addElement("BWin",rndHeight); 
+				incrementFrontier();
 			}
 			
 		}

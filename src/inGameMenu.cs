@@ -802,10 +802,8 @@ public class inGameMenu : MonoBehaviour
     //initScreenOrientation must drop an variable determing normal or mirrored control
     private void initScreenOrientation()
     {
-        // With no saved value, GetInt returns 0, which intToBool maps to false. A fresh install
-        // therefore starts with the mirrored layout, while intInitialOrientation's field default
-        // of 1 is overwritten.
-        intInitialOrientation = PlayerPrefs.GetInt("ControllerOrientation");
+        // With no saved value, this defaults to 1, which means the normal layout.
+        intInitialOrientation = PlayerPrefs.GetInt("ControllerOrientation", 1);
         boolNormalActualOrientation = intToBool(intInitialOrientation);
     }
     //initHelpPrefs must drop an variable determining if you want to play with steering directions highlighted or not

@@ -118,9 +118,9 @@ public class initTouchfields : MonoBehaviour {
 
 	/* check for changes in settings */
 	private void checkForSettingsUpdate() {
-		// Any value other than 1, including the default 0 when the key is unset, puts jump on the
+		// 1, also the default when the key is unset, puts jump on the left; any other value on the
 		// right.
-		int newOrientation = PlayerPrefs.GetInt("ControllerOrientation");
+		int newOrientation = PlayerPrefs.GetInt("ControllerOrientation", 1);
 		if(newOrientation == 1) {
 			GBOOLLEFTJUMP = true;
 		}

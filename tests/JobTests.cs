@@ -50,7 +50,7 @@ public class JobTests {
 		NGJump jump = Game.Get<NGJump>("jumpControl");
 		SpriteRenderer lever = Game.Get<SpriteRenderer>("Lever");
 		Assert.Equal(0.68, lever.color.g, 2);
-		TouchManager.Press(1, 960, 360);
+		TouchManager.Press(1, 320, 360);
 		Engine.Frames(50);
 		Assert.True(Game.Ball.transform.position.y > 5);
 		Assert.Equal(0.4, lever.color.r, 2);
@@ -69,12 +69,12 @@ public class JobTests {
 	public void DraggingTheRollHalfTurnsTheLeverWithinNinetyDegreesAndRollsTheBall() {
 		Game.Infinity();
 		Engine.Frames(40);
-		TouchManager.Press(2, 320, 360);
-		TouchManager.Move(2, 1200, 360);
+		TouchManager.Press(2, 1260, 360);
+		TouchManager.Move(2, 380, 360);
 		Engine.Frames(50);
-		Assert.Equal(-90, Game.LeverAngle(), 3);
-		Assert.True(Game.Ball.rigidbody2D.angularVelocity < 0);
-		Assert.True(Game.Ball.transform.position.x > 0.5f, "rolls right");
+		Assert.Equal(90, Game.LeverAngle(), 3);
+		Assert.True(Game.Ball.rigidbody2D.angularVelocity > 0);
+		Assert.True(Game.Ball.transform.position.x < -0.5f, "rolls left");
 		TouchManager.Release(2);
 		Engine.Frames(1);
 		Assert.Equal(0, Game.LeverAngle(), 3);
@@ -122,6 +122,14 @@ public class JobTests {
 		Assert.Equal(6, now.Length);
 		Assert.True(elements[0].gameObject == null, "the oldest is removed");
 		Assert.Equal(border + 4.7f, now[5].transform.position.x - now[5].size.x / 2, 3);
+
+		// A level of set length ends in one win element, however long the ball stays past it.
+		RandomLevelBuilder builder = Game.Get<RandomLevelBuilder>("BStart");
+		builder.infinity = false;
+		builder.progressCount = builder.maxLevelLength + 1;
+		Game.Ball.transform.position = new Vector3(60, 20, 0);
+		Engine.Frames(5);
+		Assert.Single(Game.All<BoxCollider2D>(), b => b.gameObject.name == "BWin(Clone)");
 	}
 
 	[Fact]
@@ -178,18 +186,18 @@ public class JobTests {
 		Game.Click("right");
 		Assert.Contains("Box Paused", Engine.Lines);
 
-		// Nothing saved: the mirrored layout, help on. Save takes both changes.
-		Game.Click("settings", "dsmNormal", "Controller highlighting is ON", "save");
-		Assert.Equal(1, PlayerPrefs.GetInt("ControllerOrientation"));
+		// Nothing saved: the normal layout, help on. Save takes both changes.
+		Game.Click("settings", "dsmMirrored", "Controller highlighting is ON", "save");
+		Assert.Equal(0, PlayerPrefs.GetInt("ControllerOrientation"));
 		Assert.Equal(0, PlayerPrefs.GetInt("initialHelp", 1));
-		TouchManager.Press(1, 320, 360);
-		Assert.True(Game.Get<NGJump>("jumpControl").fieldTouched, "the jump half moved to the left");
+		TouchManager.Press(1, 960, 360);
+		Assert.True(Game.Get<NGJump>("jumpControl").fieldTouched, "the jump half moved to the right");
 		TouchManager.Release(1);
 
 		// Decline closes the menu and saves nothing.
-		Game.Click("settings", "dsmMirrored", "decline");
+		Game.Click("settings", "dsmNormal", "decline");
 		Assert.Contains("Box Paused", Engine.Lines);
-		Assert.Equal(1, PlayerPrefs.GetInt("ControllerOrientation"));
+		Assert.Equal(0, PlayerPrefs.GetInt("ControllerOrientation"));
 		Game.Click("play");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("Button pause", Engine.Lines);

@@ -57,9 +57,9 @@ public class RuleTests {
 	[Fact]
 	public void TwoPanMovesBeforeOneStepAddUp() {
 		Game.Infinity();
-		TouchManager.Press(2, 320, 360);
-		TouchManager.Move(2, 370, 360);
-		TouchManager.Move(2, 420, 360);
+		TouchManager.Press(2, 960, 360);
+		TouchManager.Move(2, 1010, 360);
+		TouchManager.Move(2, 1060, 360);
 		Engine.Frames(1);
 		Assert.Equal(-10 * Game.World(100), Game.LeverAngle(), 3);
 	}
