@@ -122,25 +122,25 @@ public class RandomLevelBuilder : MonoBehaviour {
 		
 		if (elementCount < 3) {
 			//First elements, add flat.
-			retString = (string)components[0];
+			retString = components[0];
 		}
 		
 		else if (elementCount < 6) {
 			// start easy.
-			retString = (string)components[Random.Range(0, 1)];
+			retString = components[Random.Range(0, 1)];
 		}
 		
 		else if (elementCount < 9) {
 			// Integer Random.Range excludes its max, so this picks index 0 or 1.
-			retString = (string)components[Random.Range(0, 2)];
+			retString = components[Random.Range(0, 2)];
 		}
 		
 		else if (elementCount < 12) {
-			retString = (string)components[Random.Range(0, 3)];
+			retString = components[Random.Range(0, 3)];
 		}
 		
 		else {
-			retString = (string)components[Random.Range(0, nOfElements)];
+			retString = components[Random.Range(0, nOfElements)];
 		}
 		
 		elementCount++;
@@ -180,7 +180,7 @@ public class RandomLevelBuilder : MonoBehaviour {
 	}
 	
 	private void removeLastElement() {
-			GameObject theElement = (GameObject) activeElements[0];
+			GameObject theElement = activeElements[0];
 			
 			//destroy children
 			foreach(Transform child in theElement.transform) {
@@ -207,7 +207,7 @@ public class RandomLevelBuilder : MonoBehaviour {
 	
 	private void incrementFrontier() {
 		int last = activeElements.Count;
-		float colliderWidth = calcColliderWidth((GameObject) activeElements[last-1]);
+		float colliderWidth = calcColliderWidth(activeElements[last-1]);
 		updateFrontierX += spaceBetween + colliderWidth;
 	}
 	

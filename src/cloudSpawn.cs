@@ -93,7 +93,7 @@ public class cloudSpawn : MonoBehaviour {
 	}
 	
 	private void deleteLastObject() {
-		GameObject theElement = (GameObject) cloudContainer[0];
+		GameObject theElement = cloudContainer[0];
 		Destroy(theElement);
 		cloudContainer.RemoveAt(0);
 	}
