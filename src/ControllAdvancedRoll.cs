@@ -51,8 +51,7 @@ public class ControllAdvancedRoll : MonoBehaviour {
 		if (inGameMenu.GBOOLHELPTOGGLE) {
 			BGStyle.normal.background = Resources.Load("sprites/gui_rControll") as Texture2D;
 			BorderStyle.normal.background = Resources.Load("sprites/GUIBorder") as Texture2D;
-			RectOffset tRect = new RectOffset(6,6,6,6);
-			BorderStyle.border = tRect;
+			BorderStyle.border = new RectOffset(6,6,6,6);
 			
 			aRollTexEmpty = Resources.Load("sprites/Tap_empty") as Texture2D;
 			aRollTexI  = Resources.Load("sprites/Swipe_I") as Texture2D;

@@ -62,8 +62,7 @@ public class NGJump : MonoBehaviour {
 			BorderStyle.normal.background = Resources.Load("sprites/GUIBorder") as Texture2D;
 			
 			// set border
-			RectOffset newBorder = new RectOffset(6,6,6,6);
-			BorderStyle.border = newBorder;
+			BorderStyle.border = new RectOffset(6,6,6,6);
 
 			aJumpTexEmpty = Resources.Load("sprites/Tap_empty") as Texture2D;
 			aJumpTexI = Resources.Load("sprites/Tap_0") as Texture2D;

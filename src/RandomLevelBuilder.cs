@@ -175,8 +175,7 @@ public class RandomLevelBuilder : MonoBehaviour {
 	private float calcColliderWidth(GameObject gObject) {
 		// The prefab root needs a BoxCollider2D; only its unscaled size.x counts.
 		BoxCollider2D cBoxCollider2d = gObject.GetComponent<BoxCollider2D>();
-		float returnVec3 = cBoxCollider2d.size.x;
-		return returnVec3;
+		return cBoxCollider2d.size.x;
 	}
 	
 	private void removeLastElement() {
@@ -221,7 +220,7 @@ public class RandomLevelBuilder : MonoBehaviour {
 			lastBallX = currentBallX;
 		}
 		// Shows 42 as "-0042-".
-		scoreString = string.Empty+GINTSCORE.ToString("-0000-");
+		scoreString = GINTSCORE.ToString("-0000-");
 	}
 	
 }

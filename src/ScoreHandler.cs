@@ -190,9 +190,8 @@ public class ScoreHandler {
 	/// Plain sum; the default scores give 270.
 	/// </summary>
 	private int calcScoreChecksum(int[] scores) {
-		int works = scores.Length;
 		int testSum = 0;
-		for(int i = 0; i < works; i++) {
+		for(int i = 0; i < scores.Length; i++) {
 			testSum = testSum + scores[i];
 		}
 		return testSum;
@@ -207,14 +206,12 @@ public class ScoreHandler {
 	}
 	
 	private int calcNamesChecksum(string[] names) {
-			int works = names.Length;
 			int testSum = 0;
-			for(int i = 0; i < works; i++) {
+			for(int i = 0; i < names.Length; i++) {
 				for(int j = 0, len = names[i].Length; j < len; j++) {
 					// Adds UTF-16 code unit values, so reordering names or letters keeps the same
 					// sum.
-					int k = names[i][j];
-         			testSum += k;
+					testSum += names[i][j];
 				}
 			}
 			return testSum;

@@ -745,8 +745,7 @@ public class inGameMenu : MonoBehaviour
             inputAt += 1;
         }
 
-        string name = new string(oldName);
-        inputName = name;
+        inputName = new string(oldName);
 
     }
 
@@ -761,8 +760,7 @@ public class inGameMenu : MonoBehaviour
             inputAt -= 1;
         }
 
-        string name = new string(charToAdd);
-        inputName = name;
+        inputName = new string(charToAdd);
     }
     
     //show orientation on o and offer change
@@ -824,7 +822,7 @@ public class inGameMenu : MonoBehaviour
         // Only 0 and 1 are valid stored values. Anything else is logged and treated as false.
         if (integer == 1 || integer == 0)
         {
-            tempBool = integer == 1 ? true : false;
+            tempBool = integer == 1;
         }
         else
         {
@@ -836,8 +834,7 @@ public class inGameMenu : MonoBehaviour
     }
     private int boolToInt(bool boolean)
     {
-        int integer = (boolean == true) ? 1 : 0;
-        return integer;
+        return boolean ? 1 : 0;
     }
 
 }
