@@ -95,9 +95,9 @@ public class ControllAdvancedRoll : MonoBehaviour {
 		if (inGameMenu.GBOOLHELPTOGGLE && aRollTexC.Length > 0) {
 			// At one frame per second the help animation advances each second and loops over
 			// aRollTexC.
-			int time = (int) ((Time.fixedTime * framesPerSecond) % aRollTexC.Length);
-			Debug.Log(time);
-			rollTex = aRollTexC[time];
+			int index = (int) ((Time.fixedTime * framesPerSecond) % aRollTexC.Length);
+			Debug.Log(index);
+			rollTex = aRollTexC[index];
 		}
 	}
 	

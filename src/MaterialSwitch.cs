@@ -11,10 +11,10 @@ public class MaterialSwitch : MonoBehaviour {
 	}
 
 	void FixedUpdate() {
-		float temp = Mathf.Abs (Player.rigidbody2D.velocity.y);
+		float verticalSpeed = Mathf.Abs (Player.rigidbody2D.velocity.y);
 		// Vertical speed at or below the threshold, which Start sets to 1.8, selects the roll
 		// material; faster selects jump.
-		if (temp <= speedThreshold) {
+		if (verticalSpeed <= speedThreshold) {
 			Player.collider2D.sharedMaterial = RollMaterial;
 			Player.collider2D.enabled = false;
 			Player.collider2D.enabled = true;

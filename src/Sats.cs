@@ -13,12 +13,12 @@ public class Sats : MonoBehaviour {
 	void Start () {
 		Vector3 center = transform.position;
 		for(int i = 0; i < numObjects; i++) {
-			Vector3 pos = RandomCircle(center, pRadius, i);
+			Vector3 pos = PointOnCircle(center, pRadius, i);
 			Quaternion rot = Quaternion.identity;
-			GameObject answer = Instantiate(prefab, pos, rot) as GameObject;
-			answer.transform.parent = parent.transform;
-			answer.transform.localScale = scaleVector;
-			answer.renderer.enabled = initVisible;
+			GameObject satellite = Instantiate(prefab, pos, rot) as GameObject;
+			satellite.transform.parent = parent.transform;
+			satellite.transform.localScale = scaleVector;
+			satellite.renderer.enabled = initVisible;
 		}
 	}
 	
@@ -26,7 +26,7 @@ public class Sats : MonoBehaviour {
 
 	}
 	
-	Vector3 RandomCircle (Vector3 center, float radius, int objNumber ){
+	Vector3 PointOnCircle (Vector3 center, float radius, int objNumber ){
     	float ang = 360f * objNumber / numObjects;
 		Vector3 pos;
     	// Sine for x and cosine for y put angle 0 straight above the center, stepping clockwise.

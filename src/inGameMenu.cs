@@ -751,16 +751,16 @@ public class inGameMenu : MonoBehaviour
 
     private void deleteLastChar()
     {
-        char[] charToAdd = inputName.ToCharArray();
+        char[] oldName = inputName.ToCharArray();
         // Deletion walks back from the last typed position and puts back the '-' placeholder. With
         // nothing typed, inputAt stays at 0 and the name is unchanged.
         if (inputAt > 0)
         {
-            charToAdd[(inputAt - 1)] = '-';
+            oldName[(inputAt - 1)] = '-';
             inputAt -= 1;
         }
 
-        inputName = new string(charToAdd);
+        inputName = new string(oldName);
     }
     
     //show orientation on o and offer change
