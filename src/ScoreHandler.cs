@@ -21,8 +21,6 @@ public class ScoreHandler {
 		public int score;
 		public string dateTime;
 		
-		private int result;
-		
 		public scoreElement (string newName, int newScore, string newDate) {
 			name = newName;
 			score = newScore;
@@ -36,7 +34,7 @@ public class ScoreHandler {
 			
 			scoreElement that = obj as scoreElement;
 			if (that != null) {
-				result = this.score.CompareTo(that.score);
+				int result = this.score.CompareTo(that.score);
 				if(result == 0) {
 						// Equal scores put the newer date first, so among ties the newest entry is
 						// dropped first.
